@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class CountertScr : MonoBehaviour {
+public class CountertImageScr : MonoBehaviour {
     private string currentNumb;
     
 	// Use this for initialization

@@ -1,0 +1,5 @@
+/// <summary>
+/// Type of SpinnerScr.remainTime, which nothing reads.
+/// </summary>
+public class Times {
+}
