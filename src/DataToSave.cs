@@ -34,7 +34,7 @@ public class DataToSave
 
     public float TotalToro = 0;
 
-    public Queue<System.DateTime> lastTimeInSpin;
+    public Queue<System.DateTime> lastTimeInSpin = new Queue<System.DateTime>();
 
     public string savePath;
 }

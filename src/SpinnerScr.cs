@@ -124,6 +124,7 @@ public class SpinnerScr : MonoBehaviour
                         roulette.GetComponent<Animator>().SetBool("spinning", true);
 
                         hearts[PrefersSave.SpinLifes--].GetComponent<Image>().sprite = Resources.Load("sprites/spin/bg_ticket2", typeof(Sprite)) as Sprite;
+                        gameObject.GetComponent<Main>().save.lastTimeInSpin.Enqueue(DateTime.Now);
                         SetLifes();
 
                         if (PrefersSave.SpinLifes < 0)
