@@ -415,8 +415,6 @@ public class Adverst : MonoBehaviour {
         {
             AppMetrica.Instance.ReportEvent("fyber_offers_completed");
 
-            PrefersSave.clicksNeed -= int.Parse(response.DeltaOfCoins.ToString());
-		
 
 			ui.ShowOfferCongr (response.DeltaOfCoins.ToString ());
         }
@@ -761,11 +759,6 @@ public class Adverst : MonoBehaviour {
 	{
 
         AppMetrica.Instance.ReportEvent("video_offers_completed");
-
-        if (success)
-        {
-            ui.ShowOfferCongr("500");
-        }
 
 	}
 
