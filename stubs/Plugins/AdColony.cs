@@ -2,31 +2,32 @@
 using System;
 using UnityEngine;
 
-namespace AdColony;
-
-public enum AdOrientationType { AdColonyOrientationPortrait }
-public class AppOptions { public AdOrientationType AdOrientation; public string UserId; }
-public class AdOptions { }
-public class InterstitialAd { internal string zoneId; }
-
-public static class Ads
+namespace AdColony
 {
-    public static Action<InterstitialAd> OnRequestInterstitial, OnOpened, OnClosed;
-    public static Action<string, bool, string, int> OnRewardGranted;
+    public enum AdOrientationType { AdColonyOrientationPortrait }
+    public class AppOptions { public AdOrientationType AdOrientation; public string UserId; }
+    public class AdOptions { }
+    public class InterstitialAd { internal string zoneId; }
 
-    public static void Configure(string appId, AppOptions options, params string[] zoneIds) { }
-
-    public static void RequestInterstitialAd(string zoneId, AdOptions options) =>
-        PlayerLoop.After(0, () => OnRequestInterstitial?.Invoke(new InterstitialAd { zoneId = zoneId }));
-
-    public static void ShowAd(InterstitialAd ad)
+    public static class Ads
     {
-        Console.WriteLine("[AdColony] video shown");
-        PlayerLoop.After(0, () =>
+        public static Action<InterstitialAd> OnRequestInterstitial, OnOpened, OnClosed;
+        public static Action<string, bool, string, int> OnRewardGranted;
+
+        public static void Configure(string appId, AppOptions options, params string[] zoneIds) { }
+
+        public static void RequestInterstitialAd(string zoneId, AdOptions options) =>
+            PlayerLoop.After(0, () => OnRequestInterstitial?.Invoke(new InterstitialAd { zoneId = zoneId }));
+
+        public static void ShowAd(InterstitialAd ad)
         {
-            OnOpened?.Invoke(ad);
-            OnRewardGranted?.Invoke(ad.zoneId, true, "reward", 1);
-            OnClosed?.Invoke(ad);
-        });
+            Console.WriteLine("[AdColony] video shown");
+            PlayerLoop.After(0, () =>
+            {
+                OnOpened?.Invoke(ad);
+                OnRewardGranted?.Invoke(ad.zoneId, true, "reward", 1);
+                OnClosed?.Invoke(ad);
+            });
+        }
     }
 }
