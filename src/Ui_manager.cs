@@ -142,7 +142,8 @@ public class Ui_manager : MonoBehaviour
 			else
 			{
 				// Shows the time left. For example, 3 min 20 s elapsed displays "11:40".
-				string sToast = "Boost x2 will be available in " + (14 - (dt - last).Minutes).ToString("00") + ":" + (60 - (dt - last).Seconds).ToString("00") + " minutes";
+				TimeSpan left = TimeSpan.FromMinutes(15) - (dt - last);
+				string sToast = "Boost x2 will be available in " + left.Minutes.ToString("00") + ":" + left.Seconds.ToString("00") + " minutes";
 				GetComponent<ShowToast>().showToastOnUiThread(sToast);
 
 			}
