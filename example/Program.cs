@@ -107,6 +107,7 @@ static class Program
         foreach (var c in new[] { text?.color, image?.color })
             if (c is Color k && (k.r, k.g, k.b, k.a) != (1f, 1f, 1f, 1f)) s += " colour " + k;
         if (!g.transform.localPosition.Equals(default(Vector3))) s += " at " + g.transform.localPosition;
+        if (!g.transform.localScale.Equals(new Vector3(1, 1, 1))) s += " scale " + g.transform.localScale;
         if (g.transform is RectTransform r && !r.anchoredPosition.Equals(default(Vector2))) s += " anchored " + r.anchoredPosition;
         if (g.GetComponent<CountertScr>() is CountertScr digit) s += " digit " + Shown(digit);
         Console.WriteLine(s);

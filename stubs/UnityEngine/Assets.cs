@@ -94,6 +94,8 @@ namespace UnityEngine
 
         void Set(string name, object value)
         {
+            // An inactive object's Animator is not playing: the change is ignored and no clip runs, as in Unity.
+            if (!gameObject.activeInHierarchy) return;
             parameters[name] = value;
             foreach (var e in clipEvents)
                 if (e.parameter == name && e.value.Equals(value))
