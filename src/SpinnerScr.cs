@@ -87,9 +87,9 @@ public class SpinnerScr : MonoBehaviour
             {
                 if (PrefersSave.SpinLifes >= 0)
                 {
-                    playerWin = 0;
                     if (!roulette.GetComponent<Animator>().GetBool("spinning"))
                     {
+                        playerWin = 0;
                         int chance = UnityEngine.Random.Range(0, 101);
                         if (chance <= 30)
                         {
