@@ -16,7 +16,7 @@ static class Program
         PlayerLoop.buildScene = name =>
         {
             // A scene load takes time on a phone; the game's save thread writes meanwhile.
-            if (!first) Thread.Sleep(200);
+            if (!first) Thread.Sleep(500);
             first = false;
             Scene.Build(name);
         };

@@ -152,7 +152,8 @@ public static class Scene
         var roulette = Picture("Roulette", spin, "spin/wheel").gameObject;
         roulette.AddComponent<Animator>().AddClipEvent("spinning", true, 4f, "EndSpin");
         roulette.AddComponent<RouletteContr>().spinner = spinner;
-        var hearts = Enumerable.Range(0, 3).Select(i => Picture("Heart" + i, spin, "spin/bg_ticket").gameObject).ToArray();
+        // Spent tickets until SpinnerScr.SetLifes lights the ones left.
+        var hearts = Enumerable.Range(0, 3).Select(i => Picture("Heart" + i, spin, "spin/bg_ticket2").gameObject).ToArray();
         var timer = UI("SpinTimer", spin);
         var timerTexts = new[] { "TimeText", "Hours", "Min1", "Min0", "Sec1", "Sec0" }.Select(n => Label(n, timer)).ToArray();
         var spinWin = Dialog("SpinWin", spin, ("Text_mes", ""));
