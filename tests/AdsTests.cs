@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -9,17 +7,6 @@ public class AdsTests
 {
     const string AL = "[AppLovin] rewarded video shown", AC = "[AdColony] video shown", FY = "[Fyber] rewarded video shown";
     const string Inter = "[AppLovin] interstitial shown", StartAppAd = "[StartApp] ad shown", Congr = "OfferCongr";
-
-    // Plays with the ad-config server answering body; the first entry gives the game's thread time to ask.
-    static string Serve(Phone phone, string body, params string[] commands)
-    {
-        using var server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "AdConfigServer.dll") + " " + body + " 0") { RedirectStandardOutput = true });
-        phone.Proxy = "http://" + server.StandardOutput.ReadLine().Split(' ')[2];
-        string output = phone.Play(commands.Prepend("sleep 2000").ToArray());
-        server.Kill();
-        Assert.Contains("served GET", server.StandardOutput.ReadToEnd());
-        return output;
-    }
 
     static string[] Lines(string output, params string[] only) => output.Split('\n').Where(only.Contains).ToArray();
 
@@ -31,7 +18,7 @@ public class AdsTests
     public void VideoOfferPaysFiveHundredThenWaitsFiveMinutesButItsDoubleDoesNot()
     {
         var phone = new Phone().Returning();
-        string o = Serve(phone, "0000001", "Ads ShowVOffer", "wait 1", "screen", "Ads ShowVOffer", "Main DoubleWin", "wait 1", "screen");
+        string o = phone.PlayServed("0000001", "Ads ShowVOffer", "wait 1", "screen", "Ads ShowVOffer", "Main DoubleWin", "wait 1", "screen");
         Assert.Equal(new[] { AL, AC }, Lines(o, AL, AC, FY, Inter));
         Assert.Equal(new[] { "500" }, All(o, "You earned (\\d+) clicks, want to double it\\?"));
         Assert.Contains("Crazy offer will be available in 4:", o);
@@ -66,7 +53,7 @@ public class AdsTests
     [Fact]
     public void ZeroAtIndexSixOfTheConfigAllowsNoVideoAndHidesThePrizeIcon()
     {
-        string o = Serve(new Phone().Returning(), "1111110", "Ads ShowVOffer", "screen");
+        string o = new Phone().Returning().PlayServed("1111110", "Ads ShowVOffer", "screen");
         Assert.Equal(new[] { Inter }, Lines(o, AL, AC, FY, Inter));
         Assert.DoesNotContain("PrizeIcon", o);
     }
@@ -78,7 +65,7 @@ public class AdsTests
         {
             var phone = new Phone().Returning();
             string[] commands = { "Ads ShowVOffer", "screen" };
-            string o = body == null ? phone.Play(commands) : Serve(phone, body, commands);
+            string o = body == null ? phone.Play(commands) : phone.PlayServed(body, commands);
             Assert.Equal(new[] { Inter }, Lines(o, AL, AC, FY, Inter));
             Assert.Contains("PrizeIcon", o);
         }
@@ -90,7 +77,7 @@ public class AdsTests
     public void TapVideosRotateAndPassOverUnreadyOnesAndTheDoubleRetries()
     {
         var phone = new Phone().Returning(1000300);
-        string o = Serve(phone, "0000001", "earn 300", "Ads ShowOfferToro", "wait 0.2", "4000 Main DiamondClick", "12004 Main DiamondClick",
+        string o = phone.PlayServed("0000001", "earn 300", "Ads ShowOfferToro", "wait 0.2", "4000 Main DiamondClick", "12004 Main DiamondClick",
             "Main DoubleWin", "wait 1", "screen");
         Assert.Empty(Lines(o.Split("> 12004")[0], AL, AC, FY, Inter));
         Assert.Empty(Lines(o.Split("> Main DoubleWin")[1].Split("> wait")[0], AL, AC, FY));
@@ -116,7 +103,7 @@ public class AdsTests
     [Fact]
     public void DoubleIsPaidOnce()
     {
-        string o = Serve(new Phone().Returning(), "0000001", "earn 300", "Ads swhoSonicOfferWall", "wait 0.2", "Main DoubleWin", "wait 0.2",
+        string o = new Phone().Returning().PlayServed("0000001", "earn 300", "Ads swhoSonicOfferWall", "wait 0.2", "Main DoubleWin", "wait 0.2",
             "Ads ShowAppLovin", "wait 0.2", "Ads ShowVOffer", "wait 0.2", "Main HideOfferCongr", "wait 1", "screen");
         Assert.Equal(new[] { AL, AL, AC }, Lines(o, AL, AC, FY));
         Assert.DoesNotContain(Congr, LastScreen(o));

@@ -40,6 +40,17 @@ sealed class Phone
         return output.Result;
     }
 
+    // One run with the ad-config server answering body; the player first waits while the game's thread asks it.
+    public string PlayServed(string body, params string[] commands)
+    {
+        using var server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "AdConfigServer.dll") + " " + body + " 0") { RedirectStandardOutput = true });
+        Proxy = "http://" + server.StandardOutput.ReadLine().Split(' ')[2];
+        string output = Play(commands.Prepend("sleep 2000").ToArray());
+        server.Kill();
+        Xunit.Assert.Contains("served GET", server.StandardOutput.ReadToEnd());
+        return output;
+    }
+
     // A player who has seen the tour and had today's reward, with this many clicks to go.
     public Phone Returning(int clicksNeed = 1000000, Action<DataToSave> change = null)
     {

@@ -1,5 +1,4 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -14,13 +13,6 @@ public class ScreensTests
     static string Top(string shot) => string.Join(" ", shot.Split('\n').Where(l => l.StartsWith("  ") && l[2] != ' ').Select(l => l.Trim().Split(' ')[0]));
 
     static string[] Toasts(string o) => Regex.Matches(o, @"makeText\(\w+, (.*), 0\)").Select(m => m.Groups[1].Value).ToArray();
-
-    static Process VideoServer(Phone phone)
-    {
-        var p = Process.Start(new ProcessStartInfo("dotnet", AppContext.BaseDirectory + "AdConfigServer.dll 0000001 0") { RedirectStandardOutput = true });
-        phone.Proxy = "http://127.0.0.1:" + p.StandardOutput.ReadLine().Split(':').Last();
-        return p;
-    }
 
     [Fact]
     public void TourRaisesEachPanelThenEndsForGoodAndAppTourReplaysIt()
@@ -61,10 +53,7 @@ public class ScreensTests
     public void FirstDayRewardAfter50TapsDoublesThroughAVideo()
     {
         var phone = new Phone();
-        var srv = VideoServer(phone);
-        string o;
-        try { o = phone.Play(Phone.Tour.Concat(new[] { "50 Main DiamondClick", "screen", "sleep 1500", "Main DiamondClick", "wait 1", "screen", "Main DoubleDayReward", "wait 1", "screen" }).ToArray()); }
-        finally { srv.Kill(); }
+        string o = phone.PlayServed("0000001", Phone.Tour.Concat(new[] { "50 Main DiamondClick", "screen", "Main DiamondClick", "wait 1", "screen", "Main DoubleDayReward", "wait 1", "screen" }).ToArray());
         var s = Shots(o);
         Assert.DoesNotContain("DailyReward", s[0]);
         Assert.Contains("\"We give you 500 bonus clicks, thank you for being with us! \"", s[1]);

@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -63,21 +61,15 @@ public class SpinTests
     public void DoublePaysThePrizeOnceMore()
     {
         var phone = new Phone().Returning();
-        using var server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "AdConfigServer.dll") + " 0000001 0") { RedirectStandardOutput = true });
-        phone.Proxy = "http://127.0.0.1:" + server.StandardOutput.ReadLine().Split(':')[1];
-        try
-        {
-            // AppLovin, then AdColony double a prize; the boost's Fyber video pays nothing more.
-            var s = phone.Play("sleep 2500", "Main ShowSpin", "Main StartSpin", "wait 5", "screen", "Main Double", "wait 1", "Main StartSpin", "wait 5", "screen",
-                "Main Double", "wait 1", "Main BoostStart", "wait 1", "screen").Split("> screen");
-            int n = Prize(s[1]), m = Prize(s[2]);
-            Assert.Contains("[AppLovin] rewarded video shown", s[1]);
-            Assert.Equal(1000000 - 2 * n - m, Phone.Counter(s[2]));
-            Assert.Contains("[AdColony] video shown", s[2]);
-            Assert.Contains("[Fyber] rewarded video shown", s[2]);
-            Assert.DoesNotContain("OfferCongr", s[3]);
-            Assert.Equal(1000000 - 2 * n - 2 * m, Phone.Counter(s[3]));
-        }
-        finally { server.Kill(); }
+        // AppLovin, then AdColony double a prize; the boost's Fyber video pays nothing more.
+        var s = phone.PlayServed("0000001", "Main ShowSpin", "Main StartSpin", "wait 5", "screen", "Main Double", "wait 1", "Main StartSpin", "wait 5", "screen",
+            "Main Double", "wait 1", "Main BoostStart", "wait 1", "screen").Split("> screen");
+        int n = Prize(s[1]), m = Prize(s[2]);
+        Assert.Contains("[AppLovin] rewarded video shown", s[1]);
+        Assert.Equal(1000000 - 2 * n - m, Phone.Counter(s[2]));
+        Assert.Contains("[AdColony] video shown", s[2]);
+        Assert.Contains("[Fyber] rewarded video shown", s[2]);
+        Assert.DoesNotContain("OfferCongr", s[3]);
+        Assert.Equal(1000000 - 2 * n - 2 * m, Phone.Counter(s[3]));
     }
 }
