@@ -86,7 +86,7 @@ namespace UnityEngine
         public static float deltaTime => PlayerLoop.frameTime * timeScale;
     }
 
-    public enum KeyCode { None = 0, Escape = 27, W = 119, Home = 278, Menu = 319 }
+    public enum KeyCode { Escape = 27, W = 119, Home = 278, Menu = 319 }
 
     public static class Input
     {
