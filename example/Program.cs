@@ -1,6 +1,5 @@
 // The example: plays Unity's part, builds scene "1", runs frames and takes the player's commands from standard input.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
@@ -63,7 +62,7 @@ static class Program
             case "screen":
                 foreach (var root in PlayerLoop.Roots) Print(root, 0);
                 Console.WriteLine("banner: " + (StartAppWrapper.bannerShown ? "shown" : "hidden"));
-                var manager = All().Select(g => g.GetComponent<CounterManager>()).FirstOrDefault(c => c != null);
+                var manager = PlayerLoop.All.Select(g => g.GetComponent<CounterManager>()).FirstOrDefault(c => c != null);
                 if (manager != null)
                     Console.WriteLine("counter: " + string.Concat(Enumerable.Reverse(manager.counters).Select(c => Shown(c.GetComponent<CountertScr>()))));
                 return 1;
@@ -77,16 +76,10 @@ static class Program
             Console.WriteLine("no object " + m[0]);
             return 1;
         }
-        object arg = m.Length < 3 ? null : (object)All().FirstOrDefault(g => g.name == m[2]) ?? m[2];
+        object arg = m.Length < 3 ? null : (object)PlayerLoop.All.FirstOrDefault(g => g.name == m[2]) ?? m[2];
         for (int i = 0; i < times; i++) target.SendMessage(m.Length > 1 ? m[1] : "", arg);
         return 1;
     }
-
-    // Every object of the scene, active or not.
-    static IEnumerable<GameObject> All() => PlayerLoop.Roots.SelectMany(Tree);
-
-    static IEnumerable<GameObject> Tree(GameObject g) =>
-        new[] { g }.Concat(Enumerable.Range(0, g.transform.childCount).SelectMany(i => Tree(g.transform.GetChild(i).gameObject)));
 
     // The face turned to the player: the one with a digit whose next face (txt1→txt2→txt3→txt4→txt1) is empty.
     static string Shown(CountertScr c)

@@ -25,7 +25,10 @@ namespace UnityEngine
 
         public static IEnumerable<GameObject> Roots => roots.Select(t => t.gameObject).ToArray();
 
-        internal static List<GameObject> Active => Roots.SelectMany(Tree).Where(g => g.activeInHierarchy).ToList();
+        // Every object of the scene, active or not, parents before their children.
+        public static IEnumerable<GameObject> All => Roots.SelectMany(Tree);
+
+        internal static List<GameObject> Active => All.Where(g => g.activeInHierarchy).ToList();
 
         static IEnumerable<GameObject> Tree(GameObject g) => new[] { g }.Concat(g.transform.children.ToArray().SelectMany(c => Tree(c.gameObject)));
 
