@@ -21,7 +21,10 @@ sealed class Phone
     string SaveFile => Data + "bitcoincash106.dat";
 
     // One run of the game; a "sleep MS" line is the player pausing, not a command.
-    public string Play(params string[] commands)
+    public string Play(params string[] commands) => Play(null, commands);
+
+    // The player waits for ready (if any) before the first command.
+    string Play(Action ready, string[] commands)
     {
         var start = new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "Example.dll"))
         {
@@ -32,6 +35,7 @@ sealed class Phone
         start.Environment["http_proxy"] = Proxy;
         using var game = Process.Start(start);
         var output = game.StandardOutput.ReadToEndAsync();
+        ready?.Invoke();
         foreach (var c in commands)
             if (c.StartsWith("sleep ")) Thread.Sleep(int.Parse(c.Substring(6)));
             else game.StandardInput.WriteLine(c);
@@ -40,14 +44,15 @@ sealed class Phone
         return output.Result;
     }
 
-    // One run with the ad-config server answering body; the player first waits while the game's thread asks it.
+    // One run with the ad-config server answering body; the player waits until the game's thread has had its answer.
     public string PlayServed(string body, params string[] commands)
     {
         using var server = Process.Start(new ProcessStartInfo("dotnet", Path.Combine(AppContext.BaseDirectory, "AdConfigServer.dll") + " " + body + " 0") { RedirectStandardOutput = true });
         Proxy = "http://" + server.StandardOutput.ReadLine().Split(' ')[2];
-        string output = Play(commands.Prepend("sleep 2000").ToArray());
+        var served = server.StandardOutput.ReadLineAsync();
+        string output = Play(() => { served.Wait(60000); Thread.Sleep(300); }, commands);
         server.Kill();
-        Xunit.Assert.Contains("served GET", server.StandardOutput.ReadToEnd());
+        Xunit.Assert.StartsWith("served GET", served.Result);
         return output;
     }
 
