@@ -31,6 +31,7 @@ public class Main : MonoBehaviour
     float timeClick;
     public GameObject effectPrefap;
     public SpriteRenderer diamondSprite;
+    static readonly object saveLock = new object();
 
     // Use this for initialization
     void Start()
@@ -160,23 +161,30 @@ public class Main : MonoBehaviour
     }
     public void SaveDataTherd()
     {
-        if (!Directory.Exists(save.savePath))
+        // One save at a time: the file can't be open twice.
+        lock (saveLock)
         {
-            Directory.CreateDirectory(save.savePath);
+            if (!Directory.Exists(save.savePath))
+            {
+                Directory.CreateDirectory(save.savePath);
+            }
+            BinaryFormatter bf = new BinaryFormatter();
+            FileStream file = File.OpenWrite(savePath);
+            bf.Serialize(file, save);
+            file.Close();
         }
-        BinaryFormatter bf = new BinaryFormatter();
-        FileStream file = File.OpenWrite(savePath);
-        bf.Serialize(file, save);
-        file.Close();
     }
     void LoadData()
     {
-        if (File.Exists(savePath))
+        lock (saveLock)
         {
-            BinaryFormatter bf = new BinaryFormatter();
-            FileStream file = File.Open(savePath, FileMode.Open);
-            save = (DataToSave)bf.Deserialize(file);
-            file.Close();
+            if (File.Exists(savePath))
+            {
+                BinaryFormatter bf = new BinaryFormatter();
+                FileStream file = File.Open(savePath, FileMode.Open);
+                save = (DataToSave)bf.Deserialize(file);
+                file.Close();
+            }
         }
     }
     void FisrtStartToday()
