@@ -56,8 +56,8 @@ public class SpinnerScr : MonoBehaviour
             hoursTimer.text = (2 - spanGl.Hours).ToString("0")[0].ToString();
             if (spanGl.TotalHours >= 3 && PrefersSave.SpinLifes < 2)
             {
-                PrefersSave.SpinLifes += 1;
-                gameObject.GetComponent<Main>().save.lastTimeInSpin.Dequeue();
+                PrefersSave.SpinLifes = 2;
+                gameObject.GetComponent<Main>().save.lastTimeInSpin.Clear();
                 SetLifes();
                 textTime.GetComponent<Text>().text = "3:00:00";
             }

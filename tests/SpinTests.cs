@@ -39,16 +39,15 @@ public class SpinTests
         Assert.DoesNotContain("Text_mes", s[2]);
         Assert.Single(Regex.Matches(s[1], "scheduled \\d+ \" Spin Again for More Clicks!\" in 10800000 ms"));
         Assert.Contains("Toast.makeText(getApplicationContext, New spins will be available in 02:59:", s[1]);
-        // Back in Update while the game runs: one ticket.
+        // Back in Update while the game runs: all of them.
         phone.SetPrefs(("TmSpin", DateTime.Now.AddHours(-3).AddSeconds(4).ToBinary().ToString()));
         s = phone.Play("Main ShowSpin", "screen", "sleep 5000", "wait 0.1", "screen").Split("> screen");
         Assert.Contains("SpinTimer", s[1]);
         Assert.Contains("Heart0 sprite bg_ticket2\n", s[1]);
         Assert.DoesNotContain("SpinTimer", s[2]);
-        Assert.Contains("Heart0 sprite bg_ticket\n", s[2]);
-        Assert.Contains("Heart1 sprite bg_ticket2\n", s[2]);
-        Assert.Equal("0", phone.Prefs()["hearts"]);
-        Assert.Equal(2, phone.Saved().lastTimeInSpin.Count);
+        Assert.Contains("Heart2 sprite bg_ticket\n", s[2]);
+        Assert.Equal("2", phone.Prefs()["hearts"]);
+        Assert.Empty(phone.Saved().lastTimeInSpin);
         // Back on a later start: all of them.
         phone.SetPrefs(("hearts", "-1"), ("TmSpin", DateTime.Now.AddHours(-4).ToBinary().ToString()));
         string o = phone.Play("Main ShowSpin", "screen");
