@@ -119,8 +119,8 @@ public class WinnerScript : MonoBehaviour {
 			result = outputEmail.text;
 		}
 
-		// The address must be 28 to 35 characters long and start with '1' or '3'.
-		if (result.Length > 27 && result.Length < 36 && (result[0] == '1' || result[0] == '3'))
+		// The address must be 28 to 36 characters long and start with '1' or '3'.
+		if (result.Length > 27 && result.Length < 37 && (result[0] == '1' || result[0] == '3'))
 		{
 			GetComponent<ShowToast>().showToastOnUiThread("You will get your reward within 10 buisness days");
 			// Redeeming restarts the game from level 1 with 1000000 clicks needed. The event name

@@ -40,12 +40,12 @@ public class WinTests
     }
 
     [Fact]
-    public void RedeemTakesOnlyWalletsOf28To35CharactersStartingWith1Or3()
+    public void RedeemTakesOnlyWalletsOf28To36CharactersStartingWith1Or3()
     {
         var phone = new Phone().Returning(1);
         phone.SetPrefs(("State", "2"));
         var o = phone.Play(new[] { "Main DiamondClick", "wait 6.1", "Main GetNowReward" }
-            .Concat(new[] { Wallet('3', 27), Wallet('3', 36), Wallet('2', 28), Wallet('1', 28) }.SelectMany(w => new[] { "type RedeemField " + w, "Main GetReward" }))
+            .Concat(new[] { Wallet('3', 27), Wallet('3', 37), Wallet('2', 28), Wallet('1', 36) }.SelectMany(w => new[] { "type RedeemField " + w, "Main GetReward" }))
             .Append("wait 1").ToArray()).Split("> Main GetReward");
         foreach (var wrong in o.Skip(1).Take(3))
         {
