@@ -63,7 +63,7 @@ public class SpinnerScr : MonoBehaviour
             }
         }
 
-        if (Input.GetKey(KeyCode.Escape) || Input.GetKey(KeyCode.Menu) || Input.GetKey(KeyCode.Home))
+        if (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu) || Input.GetKeyDown(KeyCode.Home))
         {
             backToGame();
         }
