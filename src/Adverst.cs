@@ -839,7 +839,8 @@ public class Adverst : MonoBehaviour {
             else
             {
                 // Countdown to the five-minute mark: 1 min 20 s elapsed shows "3:40".
-                toast.showToastOnUiThread("Crazy offer will be available in " + (4 - last.Minutes) + ":" + (60 - last.Seconds).ToString("00"));
+                System.TimeSpan left = System.TimeSpan.FromMinutes(5) - last;
+                toast.showToastOnUiThread("Crazy offer will be available in " + left.Minutes + ":" + left.Seconds.ToString("00"));
                 return false;
             }
         }

@@ -48,12 +48,13 @@ public class SpinnerScr : MonoBehaviour
         if (PrefersSave.SpinLifes < 0)
         {
             spanGl = DateTime.Now - PrefersSave.lastSpin;
-            textTime.GetComponent<Text>().text = (2 - spanGl.Hours).ToString("00") + ":" + (59 - spanGl.Minutes).ToString("00") + ":" + (60 - spanGl.Seconds).ToString("00");
-            secundesTimer[0].text = (60 - spanGl.Seconds).ToString("00")[1].ToString();
-            secundesTimer[1].text = (60 - spanGl.Seconds).ToString("00")[0].ToString();
-            minutesTimer[0].text = (59 - spanGl.Minutes).ToString("00")[1].ToString();
-            minutesTimer[1].text = (59 - spanGl.Minutes).ToString("00")[0].ToString();
-            hoursTimer.text = (2 - spanGl.Hours).ToString("0")[0].ToString();
+            TimeSpan left = new TimeSpan(3, 0, 0) - spanGl;
+            textTime.GetComponent<Text>().text = left.Hours.ToString("00") + ":" + left.Minutes.ToString("00") + ":" + left.Seconds.ToString("00");
+            secundesTimer[0].text = left.Seconds.ToString("00")[1].ToString();
+            secundesTimer[1].text = left.Seconds.ToString("00")[0].ToString();
+            minutesTimer[0].text = left.Minutes.ToString("00")[1].ToString();
+            minutesTimer[1].text = left.Minutes.ToString("00")[0].ToString();
+            hoursTimer.text = left.Hours.ToString("0")[0].ToString();
             if (spanGl.TotalHours >= 3 && PrefersSave.SpinLifes < 2)
             {
                 PrefersSave.SpinLifes = 2;
@@ -151,7 +152,8 @@ public class SpinnerScr : MonoBehaviour
                 }
                 else
                 {
-                    string str1 = "New spins will be available in " + (2 - spanGl.Hours).ToString("00") + ":" + (59 - spanGl.Minutes).ToString("00") + ":" + (60 - spanGl.Seconds).ToString("00");
+                    TimeSpan left = new TimeSpan(3, 0, 0) - spanGl;
+                    string str1 = "New spins will be available in " + left.Hours.ToString("00") + ":" + left.Minutes.ToString("00") + ":" + left.Seconds.ToString("00");
                     gameObject.GetComponent<ShowToast>().showToastOnUiThread( str1);
                 }
             }
