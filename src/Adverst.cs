@@ -113,6 +113,7 @@ public class Adverst : MonoBehaviour {
             Stream stream = response.GetResponseStream();
             StreamReader sr = new StreamReader(stream);
             Out = sr.ReadToEnd();
+            sr.Close();
 
             // Only the single character at index 6 is read. A shorter body or a non-digit throws,
             // and the catch sets 0.
@@ -122,7 +123,6 @@ public class Adverst : MonoBehaviour {
 
 
 
-            sr.Close();
         }
         catch(System.Exception e)
         {
