@@ -182,7 +182,15 @@ public class Main : MonoBehaviour
             {
                 BinaryFormatter bf = new BinaryFormatter();
                 FileStream file = File.Open(savePath, FileMode.Open);
-                save = (DataToSave)bf.Deserialize(file);
+                try
+                {
+                    save = (DataToSave)bf.Deserialize(file);
+                }
+                catch (Exception)
+                {
+                    // A broken save file counts as none, as in Start.
+                    save = new DataToSave();
+                }
                 file.Close();
             }
         }
