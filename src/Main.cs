@@ -38,7 +38,7 @@ public class Main : MonoBehaviour
     {
         wasStartNow = true;
         boostCoof = 1;
-        savePath = (Application.persistentDataPath + "bitcoincash106.dat");
+        savePath = Path.Combine(Application.persistentDataPath, "bitcoincash106.dat");
         if (!File.Exists(savePath))
         {
             save = new DataToSave();

@@ -10,7 +10,7 @@ using System.Threading;
 
 sealed class Phone
 {
-    // This phone's data folder; Main's save file lies beside it, as Main names it.
+    // This phone's data folder, which holds the PlayerPrefs and Main's save file.
     public readonly string Data = Path.Combine(Path.GetTempPath(), "rewardgame-tests", Guid.NewGuid().ToString("N"), "files");
 
     // Where the game's requests go: no ad-config answer unless a test starts the server.
@@ -18,7 +18,7 @@ sealed class Phone
 
     public static readonly string[] Tour = { "Main ShowFirstTutorial", "Main ShowSecondTutorial", "Main ShowThirdTut", "Main ShowFourthTut", "Main StartGame" };
 
-    string SaveFile => Data + "bitcoincash106.dat";
+    string SaveFile => Path.Combine(Data, "bitcoincash106.dat");
 
     // One run of the game; a "sleep MS" line is the player pausing, not a command.
     public string Play(params string[] commands) => Play(null, commands);
