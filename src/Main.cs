@@ -127,19 +127,19 @@ public class Main : MonoBehaviour
             donkeySt = 2;
         }
 
-        if (PrefersSave.clicksNeed < 900000 && PrefersSave.clicksNeed > 700000)
+        if (PrefersSave.clicksNeed <= 900000 && PrefersSave.clicksNeed > 700000)
         {
             donkeySt = 3;
         }
-        else if (PrefersSave.clicksNeed < 700000 && PrefersSave.clicksNeed > 500000)
+        else if (PrefersSave.clicksNeed <= 700000 && PrefersSave.clicksNeed > 500000)
         {
             donkeySt = 4;
         }
-        else if (PrefersSave.clicksNeed < 500000 && PrefersSave.clicksNeed > 200000)
+        else if (PrefersSave.clicksNeed <= 500000 && PrefersSave.clicksNeed > 200000)
         {
             donkeySt = 5;
         }
-        else if (PrefersSave.clicksNeed < 200000)
+        else if (PrefersSave.clicksNeed <= 200000)
         {
             donkeySt = 6;
         }
