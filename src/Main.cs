@@ -198,7 +198,7 @@ public class Main : MonoBehaviour
     void FisrtStartToday()
     {
         int donkeysBonus = 500;
-        int daynow = System.DateTime.Now.DayOfYear; //номер дня в году
+        int daynow = (System.DateTime.Today - System.DateTime.MinValue).Days; // the day's number, counted across years
         int sporst = Mathf.Abs(save.lastDailyRewardDay - daynow);
         if (sporst >= 1)
         {

@@ -125,7 +125,7 @@ public class AdsTests
     [Fact]
     public void InterstitialsAlternateAfterDialogsAndBackShowsTheReturnAdThenQuits()
     {
-        var phone = new Phone().Returning(change: s => s.lastDailyRewardDay = DateTime.Now.DayOfYear - 1);
+        var phone = new Phone().Returning(change: s => s.lastDailyRewardDay = Phone.Today - 1);
         string[] wall = { "earn 100", "Ads ShowOfferToro", "wait 0.2", "Main HideOfferCongr" };
         string o = phone.Play(new[] { "Main HideDailyRewards" }.Concat(wall).Concat(wall)
             .Concat(new[] { "key Escape", "wait 0.05", "key Escape", "wait 0.05", "screen" }).ToArray());

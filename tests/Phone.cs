@@ -18,6 +18,9 @@ sealed class Phone
 
     public static readonly string[] Tour = { "Main ShowFirstTutorial", "Main ShowSecondTutorial", "Main ShowThirdTut", "Main ShowFourthTut", "Main StartGame" };
 
+    // Today's number, as Main counts the days.
+    public static int Today => (DateTime.Today - DateTime.MinValue).Days;
+
     string SaveFile => Path.Combine(Data, "bitcoincash106.dat");
 
     // One run of the game; a "sleep MS" line is the player pausing, not a command.
@@ -59,7 +62,7 @@ sealed class Phone
     // A player who has seen the tour and had today's reward, with this many clicks to go.
     public Phone Returning(int clicksNeed = 1000000, Action<DataToSave> change = null)
     {
-        var save = new DataToSave { firstStart = false, lastDailyRewardDay = DateTime.Now.DayOfYear };
+        var save = new DataToSave { firstStart = false, lastDailyRewardDay = Today };
         change?.Invoke(save);
         Write(save);
         SetPrefs(("WAS_TUT", "1"), ("ddCl", (clicksNeed * 0.65f).ToString("R")));

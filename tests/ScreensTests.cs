@@ -63,7 +63,7 @@ public class ScreensTests
         Assert.Contains("[AppMetrica] event double", o);
         Assert.DoesNotContain("DailyReward", s[2]);
         Assert.Equal(998949, Phone.Counter(s[2]));
-        Assert.Equal(DateTime.Now.DayOfYear, phone.Saved().lastDailyRewardDay);
+        Assert.Equal(Phone.Today, phone.Saved().lastDailyRewardDay);
     }
 
     [Fact]
@@ -72,7 +72,7 @@ public class ScreensTests
         var phone = new Phone();
         foreach (var (ago, run, bonus, after) in new[] { (1, 7, 1000, 8), (1, 6, 500, 7), (2, 7, 500, 7) })
         {
-            phone.Returning(1000000, d => { d.lastDailyRewardDay = DateTime.Now.DayOfYear - ago; d.subordersDayInGame = run; });
+            phone.Returning(1000000, d => { d.lastDailyRewardDay = Phone.Today - ago; d.subordersDayInGame = run; });
             var o = phone.Play("wait 1", "screen", "Main HideDailyRewards", "screen");
             var s = Shots(o);
             Assert.Contains($"\"We give you {bonus} bonus clicks", s[0]);
