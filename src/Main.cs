@@ -20,7 +20,7 @@ public class Main : MonoBehaviour
     public GameObject helloScreen;
     public GameObject winCanvas;
     public static int freeParticles;
-    int donkeySt;
+    int crystalState;
     bool itWasFirstStart;
     static bool wasStartNow;
     public bool win;
@@ -49,7 +49,7 @@ public class Main : MonoBehaviour
         {
             LoadData();
         }
-        donkeySt = save.crystalState;
+        crystalState = save.crystalState;
         if (save.firstStart)
         {
             TimeSpan period = new TimeSpan(24, 0, 0);
@@ -120,32 +120,32 @@ public class Main : MonoBehaviour
     {
         if (PrefersSave.clicksNeed > 999000)
         {
-            donkeySt = 1;
+            crystalState = 1;
         }
         else if (PrefersSave.clicksNeed > 900000)
         {
-            donkeySt = 2;
+            crystalState = 2;
         }
 
         if (PrefersSave.clicksNeed <= 900000 && PrefersSave.clicksNeed > 700000)
         {
-            donkeySt = 3;
+            crystalState = 3;
         }
         else if (PrefersSave.clicksNeed <= 700000 && PrefersSave.clicksNeed > 500000)
         {
-            donkeySt = 4;
+            crystalState = 4;
         }
         else if (PrefersSave.clicksNeed <= 500000 && PrefersSave.clicksNeed > 200000)
         {
-            donkeySt = 5;
+            crystalState = 5;
         }
         else if (PrefersSave.clicksNeed <= 200000)
         {
-            donkeySt = 6;
+            crystalState = 6;
         }
-        if (donkeySt != save.crystalState)
+        if (crystalState != save.crystalState)
         {
-            save.crystalState = donkeySt;
+            save.crystalState = crystalState;
             SetDiamondState();
         }
     }
@@ -197,23 +197,23 @@ public class Main : MonoBehaviour
     }
     void FisrtStartToday()
     {
-        int donkeysBonus = 500;
+        int bonusClicks = 500;
         int daynow = (System.DateTime.Today - System.DateTime.MinValue).Days; // the day's number, counted across years
-        int sporst = Mathf.Abs(save.lastDailyRewardDay - daynow);
-        if (sporst >= 1)
+        int daysPassed = Mathf.Abs(save.lastDailyRewardDay - daynow);
+        if (daysPassed >= 1)
         {
 
-            if (sporst == 1)
+            if (daysPassed == 1)
             {
                 save.subordersDayInGame += 1;
             }
             if (save.subordersDayInGame > 7)
             {
-                donkeysBonus = 1000;
+                bonusClicks = 1000;
             }
 
             save.lastDailyRewardDay = daynow;
-            PrefersSave.clicksNeed -= donkeysBonus;
+            PrefersSave.clicksNeed -= bonusClicks;
             AndroidNotifications.cancelNotification(211114);
             TimeSpan period = new TimeSpan(24, 0, 0);
             NotificationBuilder builder1 = new NotificationBuilder(
@@ -234,7 +234,7 @@ public class Main : MonoBehaviour
             SaveData();
 
 
-            gameObject.GetComponent<Ui_manager>().ShowDeilyRew(donkeysBonus);// получить награду за день
+            gameObject.GetComponent<Ui_manager>().ShowDeilyRew(bonusClicks);// получить награду за день
         }
     }
     public void WinFunc()
@@ -323,7 +323,7 @@ public class Main : MonoBehaviour
     }
     void SetDiamondState()
     {
-        string path = "sprites/diamond/state_" + donkeySt.ToString();
+        string path = "sprites/diamond/state_" + crystalState.ToString();
         diamondSprite.sprite = Resources.Load(path, typeof(Sprite)) as Sprite;
     }
 }

@@ -297,36 +297,36 @@ public class Ui_manager : MonoBehaviour
 	}
 	public void setlevelText()
 	{
-		Vector3 kekVec;
+		Vector3 cellPosition;
 		// GameState 1 to 4 maps to textsLevel[0] to textsLevel[3]. Any other value falls back to
 		// the first label.
 		switch (PrefersSave.GameState)
 		{
 			case 1:
-				 kekVec = textsLevel[0].GetComponent<RectTransform>().transform.localPosition;
+				 cellPosition = textsLevel[0].GetComponent<RectTransform>().transform.localPosition;
 				 // Only x follows the label. y is zeroed so the cell stays on its row.
-				 kekVec.y = 0;
-				 cellLevel.GetComponent<RectTransform>().transform.localPosition = kekVec;
+				 cellPosition.y = 0;
+				 cellLevel.GetComponent<RectTransform>().transform.localPosition = cellPosition;
 				break;
 			case 2:
-				kekVec = textsLevel[1].GetComponent<RectTransform>().transform.localPosition;
-				kekVec.y = 0;
-				cellLevel.GetComponent<RectTransform>().transform.localPosition = kekVec;
+				cellPosition = textsLevel[1].GetComponent<RectTransform>().transform.localPosition;
+				cellPosition.y = 0;
+				cellLevel.GetComponent<RectTransform>().transform.localPosition = cellPosition;
 				break;
 			case 3:
-				kekVec = textsLevel[2].GetComponent<RectTransform>().transform.localPosition;
-				kekVec.y = 0;
-				cellLevel.GetComponent<RectTransform>().transform.localPosition = kekVec;
+				cellPosition = textsLevel[2].GetComponent<RectTransform>().transform.localPosition;
+				cellPosition.y = 0;
+				cellLevel.GetComponent<RectTransform>().transform.localPosition = cellPosition;
 				break;
 			case 4:
-				kekVec = textsLevel[3].GetComponent<RectTransform>().transform.localPosition;
-				kekVec.y = 0;
-				cellLevel.GetComponent<RectTransform>().transform.localPosition = kekVec;
+				cellPosition = textsLevel[3].GetComponent<RectTransform>().transform.localPosition;
+				cellPosition.y = 0;
+				cellLevel.GetComponent<RectTransform>().transform.localPosition = cellPosition;
 				break;
 			default:
-				 kekVec = textsLevel[0].GetComponent<RectTransform>().transform.localPosition;
-				kekVec.y = 0;
-				cellLevel.GetComponent<RectTransform>().transform.localPosition = kekVec;
+				 cellPosition = textsLevel[0].GetComponent<RectTransform>().transform.localPosition;
+				cellPosition.y = 0;
+				cellLevel.GetComponent<RectTransform>().transform.localPosition = cellPosition;
 				break;
 		}
 	}
