@@ -79,7 +79,7 @@ public class Adverst : MonoBehaviour {
         AdColony.AppOptions appOptions = new AdColony.AppOptions();
 
         appOptions.AdOrientation = AdColony.AdOrientationType.AdColonyOrientationPortrait;
-        appOptions.UserId = SystemInfo.deviceUniqueIdentifier.ToString();
+        appOptions.UserId = SystemInfo.deviceUniqueIdentifier;
 
 
         zoneIdColony = new string[]{"YOUR_ADCOLONY_ZONE_ID"};
@@ -165,7 +165,7 @@ public class Adverst : MonoBehaviour {
 
 
         //TORO INIT
-        OTOfferWallSettings.Instance.configInit(toroAppId, toroSecretKey, SystemInfo.deviceUniqueIdentifier.ToString());
+        OTOfferWallSettings.Instance.configInit(toroAppId, toroSecretKey, SystemInfo.deviceUniqueIdentifier);
         DelegateController.Instance.Create();
 
         print("toro init");
@@ -777,7 +777,7 @@ public class Adverst : MonoBehaviour {
         // Rewards are only announced while a connection is present.
         if (ui.ChechkInternet())
         {
-            Debug.Log("MyOffersSDK_OnRewards: " + JsonUtility.ToJson(rewards).ToString());
+            Debug.Log("MyOffersSDK_OnRewards: " + JsonUtility.ToJson(rewards));
 
             int sum = 0;
 

@@ -242,7 +242,7 @@ public class Main : MonoBehaviour
         SaveData();
         gameObject.GetComponent<WinnerScript>().HideUI();
 
-        GameObject GG = Instantiate(Resources.Load("Prefabs/NewFlare", typeof(GameObject))) as GameObject;
+        Instantiate(Resources.Load("Prefabs/NewFlare", typeof(GameObject)));
         win = true;
         gameObject.GetComponent<Main>().ad.HideBanner();
     }
@@ -277,8 +277,7 @@ public class Main : MonoBehaviour
 
         PrefersSave.clicksNeed -= boostCoof;
         clickWorldPosition.z = -5f;
-        GameObject effectHit;
-        effectHit = Instantiate(effectPrefap) as GameObject;
+        GameObject effectHit = Instantiate(effectPrefap);
         effectHit.transform.position = clickWorldPosition;
         if (PrefersSave.clicksNeed <= 0 && !win)
         {

@@ -30,8 +30,7 @@ public class SpinnerScr : MonoBehaviour
         Debug.Log(Application.persistentDataPath);
         if (PrefersSave.SpinLifes < 0)
         {
-            TimeSpan span = new TimeSpan();
-            span = DateTime.Now - PrefersSave.lastSpin;
+            TimeSpan span = DateTime.Now - PrefersSave.lastSpin;
             if (span.TotalHours > 3)
             {
                 PrefersSave.SpinLifes = 2;

@@ -33,7 +33,7 @@ public class WinnerScript : MonoBehaviour {
 	}
 	public void WinEx()
 	{
-		GameObject wowWin = (GameObject)Instantiate(Resources.Load("Prefabs/WinExplosion",typeof(GameObject)));
+		Instantiate(Resources.Load("Prefabs/WinExplosion",typeof(GameObject)));
 		// The rewards below are set in this same call, so they are already in place when Wins
 		// shows the alert.
 		StartCoroutine(Wins());
