@@ -83,8 +83,6 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) => Set(name, value);
 
-        public int GetInteger(string name) => parameters.TryGetValue(name, out var v) ? (int)v : 0;
-
         public void SetInteger(string name, int value) => Set(name, value);
 
         public void Play(string stateName) { }

@@ -48,8 +48,6 @@ namespace UnityEngine
 
         public static Color white => new Color(1, 1, 1);
 
-        public static Color black => new Color(0, 0, 0);
-
         public override string ToString() => $"RGBA({r:0.000}, {g:0.000}, {b:0.000}, {a:0.000})";
     }
 
@@ -62,8 +60,6 @@ namespace UnityEngine
     {
         public static int Abs(int value) => Math.Abs(value);
 
-        public static float Abs(float value) => Math.Abs(value);
-
         public static int RoundToInt(float f) => (int)Math.Round(f);
     }
 
@@ -73,8 +69,6 @@ namespace UnityEngine
 
         // The upper bound is excluded, as in Unity.
         public static int Range(int min, int max) => random.Next(min, max);
-
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public static class Time
@@ -96,11 +90,9 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
 
-        public static bool GetKey(KeyCode key) => down.Contains(key);
-
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
 
-        // Stand-in: the key is down (and held) in the next frame and comes up in the frame after.
+        // Stand-in: the key is down in the next frame and comes up in the frame after.
         public static void Press(KeyCode key) => down.Add(key);
 
         internal static void NextFrame()
